@@ -14,7 +14,7 @@ public class ColorUtility {
 
         // The default Color (all zero) means there is no colour to avoid.
         if (notSameAs == default(Color)) {
-            result = colours[Random.Range(0, amount - 1)].Data.Color;
+            result = colours[Random.Range(0, amount)].Data.Color;
         }
 
         if (notSameAs != default(Color)) {
@@ -22,7 +22,7 @@ public class ColorUtility {
             // Keeps drawing until the result differs from notSameAs, so a list offering no other
             // colour never returns.
             while (result == notSameAs) {
-                int index = Random.Range(0, amount - 1);
+                int index = Random.Range(0, amount);
                 result = colours[index].Data.Color;
             }        
         }

@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 /// Drags a consumable out of the show inventory. The static flag lets other objects, such as
 /// GroundGlow, see that any drag is under way.
 /// </summary>
-public class DragShowConsumable : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHandler
+public class DragShowConsumable : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHandler, IDropHandler
 {
     [System.Serializable]
     public class DragChangedEvent : UnityEvent<DragState> { }
@@ -108,6 +108,14 @@ public class DragShowConsumable : MonoBehaviour, IDragHandler, IBeginDragHandler
         {
             ReturnToInventory();
         }
+    }
+
+    /// <summary>
+    /// The dragged item lies under the pointer, so a drop where it is lands on the item itself.
+    /// </summary>
+    public void OnDrop(PointerEventData eventData)
+    {
+        SetDropped(true);
     }
 
     public void ReturnToInventory()

@@ -12,6 +12,9 @@ namespace Fireworks.Api
 	{
 		private readonly int _amount;
 
+		public static readonly Income Zero = new Income(0);
+		public static readonly Income Ten = new Income(10);
+
 		public Income(int amount)
 		{
 			this._amount = amount;

@@ -10,6 +10,8 @@ namespace Fireworks.Api
 	public struct Level
 	{
 		private readonly int _amount;
+
+		public static readonly Level One = new Level(1);
 		
 		public Level(int amount)
 		{
