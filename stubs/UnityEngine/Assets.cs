@@ -100,11 +100,6 @@ namespace UnityEngine
             Converters = { new AssetConverter() }
         };
 
-        public static string ToJson(object obj)
-        {
-            return ToJson(obj, false);
-        }
-
         public static string ToJson(object obj, bool prettyPrint)
         {
             return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, _settings);

@@ -27,7 +27,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         A,
         D
     }
@@ -157,7 +156,6 @@ namespace UnityEngine
     {
         public Type m_Type0;
         public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type requiredComponent)
         {

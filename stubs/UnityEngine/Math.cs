@@ -34,11 +34,6 @@ namespace UnityEngine
         {
             return new Vector2(v.x, v.y);
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F2}, {1:F2})", x, y);
-        }
     }
 
     [Serializable]
@@ -206,20 +201,11 @@ namespace UnityEngine
             return Math.Abs(value);
         }
 
-        public static float Abs(float value)
-        {
-            return Math.Abs(value);
-        }
     }
 
     public static class Random
     {
-        private static System.Random _random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            _random = new System.Random(seed);
-        }
+        private static readonly System.Random _random = new System.Random();
 
         /// <summary>
         /// min included, max excluded.

@@ -93,11 +93,6 @@ namespace UnityEngine
     /// </summary>
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject instance = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -111,10 +106,6 @@ namespace UnityEngine
         internal readonly List<Component> _components = new List<Component>();
         internal bool _activeSelf = true;
         internal bool _kept;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         /// <summary>
         /// A new object is an active root of the scene.
@@ -181,7 +172,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type required in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                foreach (Type required in new[] { require.m_Type0, require.m_Type1 })
                 {
                     if (required != null && GetComponent(required) == null)
                     {
@@ -318,11 +309,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return _gameObject.GetComponent<T>();
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return _gameObject.GetComponents<T>();
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)

@@ -70,7 +70,6 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick
         {
             get { return _onClick; }
-            set { _onClick = value; }
         }
 
         public void OnPointerClick(PointerEventData eventData)
