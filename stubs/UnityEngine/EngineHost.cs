@@ -164,15 +164,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// A scene loads first, so what its scripts destroy while waking goes before its first
+        /// frame.
+        /// </summary>
         private static void EndOfFrame()
         {
-            Object[] queue = _destroyQueue.ToArray();
-            _destroyQueue.Clear();
-            foreach (Object obj in queue)
-            {
-                DestroyNow(obj);
-            }
-
             if (_sceneToLoad != null)
             {
                 string sceneName = _sceneToLoad;
@@ -185,6 +182,13 @@ namespace UnityEngine
                     }
                 }
                 _sceneBuilder(sceneName);
+            }
+
+            Object[] queue = _destroyQueue.ToArray();
+            _destroyQueue.Clear();
+            foreach (Object obj in queue)
+            {
+                DestroyNow(obj);
             }
         }
 
