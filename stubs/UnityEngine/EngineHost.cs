@@ -26,7 +26,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame: Start where due, Update, physics, coroutines, OnGUI, then the end of the
-        /// frame (destroys and scene loads).
+        /// frame (a scene load, then destroys).
         /// </summary>
         public static void Step(float deltaTime)
         {
@@ -212,11 +212,7 @@ namespace UnityEngine
             }
             else if (!ReferenceEquals(component, null))
             {
-                Behaviour behaviour = component as Behaviour;
-                if (!ReferenceEquals(behaviour, null) && behaviour._isEnabledCalled)
-                {
-                    SetEnabledCalled(behaviour, false);
-                }
+                Sleep(component);
                 component.gameObject._components.Remove(component);
                 component._destroyed = true;
             }
@@ -276,11 +272,7 @@ namespace UnityEngine
         {
             foreach (Component component in go._components.ToArray())
             {
-                Behaviour behaviour = component as Behaviour;
-                if (!ReferenceEquals(behaviour, null) && behaviour._isEnabledCalled)
-                {
-                    SetEnabledCalled(behaviour, false);
-                }
+                Sleep(component);
             }
             foreach (Transform child in go.transform._children.ToArray())
             {
@@ -309,6 +301,18 @@ namespace UnityEngine
             if (!ReferenceEquals(behaviour, null) && behaviour._enabled && !behaviour._isEnabledCalled && behaviour.gameObject.activeInHierarchy)
             {
                 SetEnabledCalled(behaviour, true);
+            }
+        }
+
+        /// <summary>
+        /// OnDisable for a script that had OnEnable.
+        /// </summary>
+        private static void Sleep(Component component)
+        {
+            Behaviour behaviour = component as Behaviour;
+            if (!ReferenceEquals(behaviour, null) && behaviour._isEnabledCalled)
+            {
+                SetEnabledCalled(behaviour, false);
             }
         }
 

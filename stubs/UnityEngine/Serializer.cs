@@ -203,9 +203,9 @@ namespace UnityEngine
                 UnityEventBase eventCopy = (UnityEventBase)Activator.CreateInstance(value.GetType(), true);
                 foreach (Delegate call in unityEvent._calls)
                 {
-                    object target;
+                    object target = null;
                     bool isMapped = call.Target != null && map.TryGetValue(call.Target, out target);
-                    eventCopy._calls.Add(isMapped ? Delegate.CreateDelegate(call.GetType(), map[call.Target], call.Method) : call);
+                    eventCopy._calls.Add(isMapped ? Delegate.CreateDelegate(call.GetType(), target, call.Method) : call);
                 }
                 copy = eventCopy;
                 return true;
