@@ -135,9 +135,7 @@ public static class Commands
     public static void EndDrag(PointerEventData data, GameObject target)
     {
         GameObject dragged = data.pointerDrag;
-        EngineHost.SetPointer(target.transform.position);
-        data.position = target.transform.position;
-        data.pointerCurrentRaycast = new RaycastResult { gameObject = target };
+        Aim(data, target);
         Send<IDragHandler>(dragged, handler => handler.OnDrag(data));
         Send<IDropHandler>(target, handler => handler.OnDrop(data));
         Send<IEndDragHandler>(dragged, handler => handler.OnEndDrag(data));
@@ -145,11 +143,19 @@ public static class Commands
 
     private static PointerEventData Pointer(GameObject target)
     {
-        EngineHost.SetPointer(target.transform.position);
         PointerEventData data = new PointerEventData();
+        Aim(data, target);
+        return data;
+    }
+
+    /// <summary>
+    /// Puts the pointer on the target, which the raycast then hits.
+    /// </summary>
+    private static void Aim(PointerEventData data, GameObject target)
+    {
+        EngineHost.SetPointer(target.transform.position);
         data.position = target.transform.position;
         data.pointerCurrentRaycast = new RaycastResult { gameObject = target };
-        return data;
     }
 
     /// <summary>

@@ -147,11 +147,6 @@ public static class Scenes
         Set(slots[0].GetComponent<Buyable>(), "_isBought", true);
         slots[0].AddComponent<AutoBuy>();
         Set(roof.gameObject.AddComponent<DropHandler>(), "_dropType", DropHandler.Type.Colour);
-        foreach (DropHandler dropHandler in flare.GetComponentsInChildren<DropHandler>(true))
-        {
-            Set(dropHandler, "_isEnabled", true);
-            Set(dropHandler, "_buyHandler", buyHandler);
-        }
 
         GameObject tutorial = Child(root, "Tutorial");
         MakeFlareTutorial makeFlare = tutorial.AddComponent<MakeFlareTutorial>();
@@ -167,8 +162,11 @@ public static class Scenes
         GameObject done = Child(tutorial.transform, "Done", false);
         done.AddComponent<Text>().text = "Flare made!";
         makeFlare.OnTutorialCompleted.AddListener(() => done.SetActive(true));
+
         foreach (DropHandler dropHandler in flare.GetComponentsInChildren<DropHandler>(true))
         {
+            Set(dropHandler, "_isEnabled", true);
+            Set(dropHandler, "_buyHandler", buyHandler);
             dropHandler.OnDropEventColor.AddListener(colour => makeFlare.CompleteStepWithID(1));
             dropHandler.OnDropEventEffect.AddListener(sprite => makeFlare.CompleteStepWithID(2));
         }
