@@ -71,7 +71,7 @@ public static class CurrencyManager
     {
         int currentAmount = _currencySaver.GetAmount(name);
         int newAmount = currentAmount - amount;
-        if(_canGoInMinus && newAmount < 0)
+        if(!_canGoInMinus && newAmount < 0)
         {
             newAmount = 0;
         }

@@ -63,8 +63,8 @@ public class DropHandler : MonoBehaviour, IDropHandler
         Color currentColor = GetCurrentColor(go);
         Sprite currentSprite = GetCurrentSprite(go);
 
-        // A Colour target acts only on colour drags. Mixed takes a colour or an effect, depending
-        // on the type of the current drag.
+        // A Colour target acts only on colour drags, an Effects target only on effect drags. Mixed
+        // takes a colour or an effect, depending on the type of the current drag.
         switch (_dropType)
         {
             case Type.Colour:
@@ -76,10 +76,13 @@ public class DropHandler : MonoBehaviour, IDropHandler
                 }
                 break;
             case Type.Effects:
-                effect = DragabbleObject.GetEffect();
-                Sprite s = SpriteFactory.GetSprite(effect.Icon.SpriteID);
-                hasBought = CostUtility.BuyAndHandleRefundIfNeeded(_buyHandler, s, currentSprite);
-                SetEffect(go, effect);
+                if (DragabbleObject.DropType == Type.Effects)
+                {
+                    effect = DragabbleObject.GetEffect();
+                    Sprite s = SpriteFactory.GetSprite(effect.Icon.SpriteID);
+                    hasBought = CostUtility.BuyAndHandleRefundIfNeeded(_buyHandler, s, currentSprite);
+                    SetEffect(go, effect);
+                }
                 break;
             case Type.Mixed:
                 Type type = DragabbleObject.DropType;

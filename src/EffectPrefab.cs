@@ -49,6 +49,10 @@ public class EffectPrefab : MonoBehaviour {
 				explosion.transform.position = RandomPos( Vector3.zero );
 				explosion.Explode();				
 			}
+			else	{
+				// An entry with no explosion has nothing to wait for, so it reports back at once.
+				OnReturned();
+			}
 		}
 	}
 

@@ -39,13 +39,12 @@ public class MakeFlareTutorial : MonoBehaviour {
 	}
 
 	private void Awake () {
-		// Only the first step is enabled here. This needs at least one step in the list, since
-		// _index starts at 0.
-		SetCurrentStep ();
-
 		if (_steps == null || _steps.Length == 0) {
 			return;
 		}
+
+		// Only the first step is enabled here, since _index starts at 0.
+		SetCurrentStep ();
 
 		for (int i = 0; i < _steps.Length; i++) {
 			TutorialStep step = _steps[i];

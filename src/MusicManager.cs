@@ -56,12 +56,15 @@ public class MusicManager : MonoBehaviour {
 	public void Play (AudioClip clip) {
 		Setup ();
 
-		// A null clip replays whatever clip is already set.
+		// A null clip replays whatever clip is already set. With music off the clip is still set,
+		// but nothing plays.
 		if (clip != null) {
 			_audioSource.clip = clip;
 		}
 
-		_audioSource.Play ();
+		if (IsEnabled) {
+			_audioSource.Play ();
+		}
 	}
 
 	public void SetVolume (float volume) {

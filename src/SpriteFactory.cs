@@ -68,7 +68,7 @@ public static class SpriteFactory {
 			if (length > 0) {
 				for (int i = 0; i < length; i++) {
 					SpriteData spriteData = spriteDatas[i];
-					if (spriteData.Sprite.Equals (sprite)) {
+					if (sprite.Equals (spriteData.Sprite)) {
 						id = spriteData.ID;
 						break;
 					}

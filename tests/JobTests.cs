@@ -43,6 +43,9 @@ public class JobTests : GameTest
 
         Load("Workshop");
         Assert.Equal("0042", Wallet("Workshop"));
+
+        CurrencyManager.RemoveAmount(100);
+        Assert.Equal("0000", Wallet("Workshop"));
     }
 
     [Fact]
@@ -157,6 +160,10 @@ public class JobTests : GameTest
         manager.IsEnabled = false;
         Assert.Equal(0, PlayerPrefs.GetInt("MUSIC_SAVE_KEY", 1));
         Assert.False(manager.IsEnabled);
+
+        EngineHost.SetField(new GameObject("Quiet").AddComponent<PlayMusic>(), "_clip", new AudioClip { name = "Quiet" });
+        Commands.Frames(1);
+        Assert.DoesNotContain("playing Quiet", Output);
     }
 
     [Fact]
@@ -233,6 +240,10 @@ public class JobTests : GameTest
         Run("key D", "drag Workshop/Colours/#4 Workshop/Flare/Slot1");
         Assert.Equal("0750", Wallet("Workshop"));
         Run("key A", "drag Workshop/Colours/#4 Workshop/Flare/Slot1");
+        Assert.Equal("0700", Wallet("Workshop"));
+
+        EngineHost.SetField(Find<DropHandler>("Workshop/Flare/Roof"), "_dropType", DropHandler.Type.Effects);
+        Run("drag Workshop/Colours/#3 Workshop/Flare/Roof");
         Assert.Equal("0700", Wallet("Workshop"));
     }
 

@@ -82,8 +82,11 @@ namespace Fireworks.Views {
 				slotInfos = new Api.SlotInfo[length];
 
 				for (int i = 0; i < length; i++) {
-					_slotViews[i].RetrieveInfo ();
-					slotInfos[i] = _slotViews[i].GetInfo ();
+					// An unassigned slot view leaves a default slot in its place.
+					if (_slotViews[i] != null) {
+						_slotViews[i].RetrieveInfo ();
+						slotInfos[i] = _slotViews[i].GetInfo ();
+					}
 				}
 			} else {
 				// With no slot views wired, a single default slot stands in.
@@ -91,8 +94,12 @@ namespace Fireworks.Views {
 
 			}
 
-			_roofView.RetrieveInfo ();
-			Api.RoofInfo roofInfo = _roofView.GetInfo ();
+			// With no roof view wired, a default roof stands in.
+			Api.RoofInfo roofInfo = new Api.RoofInfo ();
+			if (_roofView != null) {
+				_roofView.RetrieveInfo ();
+				roofInfo = _roofView.GetInfo ();
+			}
 
 			// Rebuilt info always has ID 0 and zero income.
 			_info = new Api.FlareInfo (0, roofInfo, slotInfos, Api.Income.Zero);

@@ -60,8 +60,11 @@ namespace Fireworks.Views {
 			Api.RoofPart[] parts = new Api.RoofPart[length];
 			for (int i = 0; i < length; i++) {
 				RoofPartView partView = _roofPartViews[i];
-				partView.RetrieveInfo ();
-				parts[i] = partView.GetInfo ();
+				// An unassigned part view leaves a default part in its place.
+				if (partView != null) {
+					partView.RetrieveInfo ();
+					parts[i] = partView.GetInfo ();
+				}
 			}
 
 			_info = _info.SetRoofParts (parts);

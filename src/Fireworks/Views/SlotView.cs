@@ -100,7 +100,9 @@ namespace Fireworks.Views {
 		}
 
 		public override void UpdateView () {
-			_colourView.UpdateView ();
+			if (_colourView != null) {
+				_colourView.UpdateView ();
+			}
 			if (HasCost () && _showCost && _costText != null) {
 				// The argument is always 0, so every slot shows the same price.
 				int cost = CostUtility.GetSlotCost (0);

@@ -60,6 +60,7 @@ namespace WelbeVel.Notifications
         public static void SetEnabledState(bool isEnabled)
         {
             IsEnabled = isEnabled;
+            PlayerPrefs.Save();
             SetServicesEnabledState(isEnabled);
         }
 
