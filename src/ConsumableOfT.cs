@@ -12,7 +12,7 @@ public abstract class Consumable<T> : Consumable {
 	
 	protected FireworkShowInventory _inventory;
 
-	protected abstract void SetInfo(object obj);
+	protected abstract void SetInfo(object info);
 
 	/// <summary>
 	/// Null info throws. SetInfo runs before _inventory is assigned, so it cannot use the
