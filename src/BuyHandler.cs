@@ -65,9 +65,8 @@ public class BuyHandler : MonoBehaviour {
 	}
 
 	public void ReportPurchase (int cost) {
-		OnCurrencyEvent eve = OnSuccesFullBuyed;
-		if (eve != null) {
-			eve.Invoke (cost);
+		if (OnSuccesFullBuyed != null) {
+			OnSuccesFullBuyed.Invoke (cost);
 		}
 	}
 }

@@ -8,7 +8,7 @@ public class ColourList : BuyableItemsList<Fireworks.Views.ColourView> {
             for (int i = 0; i < colourDatas.Count; i++) {
                 Fireworks.Api.ColourData data = colourDatas[i];
                 // One view is created per colour, in database order.
-                Fireworks.Views.ColourView instance = Instantiate(_prefab, _parent, false) as Fireworks.Views.ColourView;
+                Fireworks.Views.ColourView instance = Instantiate(_prefab, _parent, false);
                 instance.SetColourInfo(data.Data);
                 _list.Add(instance);
             }

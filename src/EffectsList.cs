@@ -17,7 +17,7 @@ public class EffectsList : BuyableItemsList<EffectView>
             for (int i = 0; i < data.Length; i++)
             {
                 EffectData d = data[i];
-                EffectView view = Instantiate(_prefab, _parent, false) as EffectView;
+                EffectView view = Instantiate(_prefab, _parent, false);
                 view.SetInfo(d.Data);
                 _list.Add(view);
             }

@@ -165,6 +165,6 @@ public class EffectsPool : MonoBehaviour {
 
     private EffectPrefab Spawn(EffectPrefab effectPrefab)
     {
-        return Instantiate(_effectPrefab, Vector3.zero, Quaternion.identity) as EffectPrefab;
+        return Instantiate(effectPrefab, Vector3.zero, Quaternion.identity);
     }
 }

@@ -49,7 +49,7 @@ public class FireworkShowInventory : MonoBehaviour {
 			
 			// Then initialize each one of the Flare
 			for( int i = 0 ; i < infos.Length ; i++ )	{
-				Consumable prefab = Instantiate( _prefab, _parent, false ) as Consumable;
+				Consumable prefab = Instantiate( _prefab, _parent, false );
 				prefab.Init( this, infos[i] );
 				prefab.Resize();
 				_consumables.Add( prefab );

@@ -19,7 +19,7 @@ public class MusicManager : MonoBehaviour {
 		get {
 			// A missing key defaults to 1, so music is on at first launch. The setter only stores
 			// the choice and does not stop or start playback.
-			return PlayerPrefs.GetInt (SaveKey, 1) == 1 ? true : false;
+			return PlayerPrefs.GetInt (SaveKey, 1) == 1;
 		}
 
 		set {

@@ -20,7 +20,7 @@ namespace WelbeVel.Notifications
         private static bool IsEnabled
         {
             // Any stored value other than 0 reads as enabled.
-            get { return PlayerPrefs.GetInt(_isEnabledPrefKey, _defaultEnabledState) == 0 ? false : true; }
+            get { return PlayerPrefs.GetInt(_isEnabledPrefKey, _defaultEnabledState) != 0; }
             // PlayerPrefs.SetInt does not write to disk by itself. Unity saves on a clean quit or
             // on PlayerPrefs.Save().
             set { PlayerPrefs.SetInt(_isEnabledPrefKey, value ? 1 : 0); }
