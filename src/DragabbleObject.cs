@@ -83,13 +83,13 @@ public class DragabbleObject : MonoBehaviour
     /// An effect drag also sets the colour to the icon colour, replacing any colour left from an
     /// earlier colour drag.
     /// </summary>
-    public static void Enable(Fireworks.Api.EffectInfo sprite)
+    public static void Enable(Fireworks.Api.EffectInfo effect)
     {
-        Debug.Log("Sprite : " + sprite);
+        Debug.Log("Sprite : " + effect);
         Enable();
         _dropType = DropHandler.Type.Effects;
         SetColour(_instance._iconEnabledColorInfo);
-        SetEffect(sprite);
+        SetEffect(effect);
     }
 
     /// <summary>

@@ -114,13 +114,13 @@ public class EffectsPool : MonoBehaviour {
 	/// <summary>
 	/// Explosions with an unknown ID are not taken back and stay as they are.
 	/// </summary>
-	public void ReturnToPool( int id, Explosion go )	{
+	public void ReturnToPool( int id, Explosion explosion )	{
 		if( _effects.ContainsKey(id) )	{
-			go.gameObject.SetActive(false);
+			explosion.gameObject.SetActive(false);
 			if( _explosionParent != null )	{
-				go.transform.SetParent( _explosionParent );
+				explosion.transform.SetParent( _explosionParent );
 			}
-			_effects[id].Add( go );
+			_effects[id].Add( explosion );
 		}
 	}
 	

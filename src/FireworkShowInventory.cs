@@ -49,10 +49,10 @@ public class FireworkShowInventory : MonoBehaviour {
 			
 			// Then initialize each one of the Flare
 			for( int i = 0 ; i < infos.Length ; i++ )	{
-				Consumable prefab = Instantiate( _prefab, _parent, false );
-				prefab.Init( this, infos[i] );
-				prefab.Resize();
-				_consumables.Add( prefab );
+				Consumable consumable = Instantiate( _prefab, _parent, false );
+				consumable.Init( this, infos[i] );
+				consumable.Resize();
+				_consumables.Add( consumable );
 			}
 		}
 		
