@@ -42,7 +42,6 @@ public class FlareResizer : MonoBehaviour
 
 		if (_segments.Length > 1)
 		{
-			#region adjusting roof to the first segment
 			var firstIndex = 0;
 
 			if (isMaking)
@@ -51,7 +50,6 @@ public class FlareResizer : MonoBehaviour
 			}
 
 			AdjustRoof(firstIndex);
-			#endregion
 		}
 
 		for (int i = 0; i < _segments.Length; i++)
@@ -64,12 +62,7 @@ public class FlareResizer : MonoBehaviour
 				bool isBought = b.IsBought;
 				if (isBought)
 				{
-					#region setting the active segment to the bought segment
-
 					activeSegment = segment;
-
-					#endregion
-					#region adjusting the roof
 
 					if (i < _segments.Length - 1)
 					{
@@ -82,7 +75,6 @@ public class FlareResizer : MonoBehaviour
 							AdjustRoof(i);
 						}
 					}
-					#endregion
 				}
 			}
 		}
@@ -91,7 +83,6 @@ public class FlareResizer : MonoBehaviour
 	private void AdjustRoof(int index, bool enableNextObject = false)
 	{
 		GameObject target = _segments[index];
-		#region action
 
 		if (enableNextObject)
 		{
@@ -102,7 +93,6 @@ public class FlareResizer : MonoBehaviour
 		Vector3 pos = target.GetComponent<RectTransform>().localPosition;
 		// The roof sits _offset above the target, which is 20 units up by default.
 		roofTransform.localPosition = pos + _offset;
-		#endregion
 	}
 
 	public void Resize(bool isMaking = true)
