@@ -23,7 +23,7 @@ namespace Fireworks.Views {
 					int spriteID = SpriteFactory.GetSpriteID (datas[0].Base);
 					Api.RoofPart baseRoofPart = new Api.RoofPart (
 						spriteID,
-						new Api.ColourInfo (Color.white, 0, 10),
+						new Api.ColourInfo (Color.white, 0, Api.Income.Ten),
 						Api.Level.One,
 						Api.Income.Ten);
 					_roofPartViews[0].SetInfo (baseRoofPart);
